@@ -50,8 +50,7 @@ namespace getProcessProperties
                     String ProcessName = p.MainModule.FileName;
                     String description = getFileDescription(ProcessName);
 
-                    // Fields are not quoted, so a comma inside the name adds an extra column.
-                    Console.WriteLine("{0},{1},{2}", pid, description, ProcessName);
+                    Console.WriteLine("{0},\"{1}\",\"{2}\"", pid, description.Replace("\"", "\"\""), ProcessName.Replace("\"", "\"\""));
                 }
                 catch (Exception e)
                 {
