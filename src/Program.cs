@@ -43,7 +43,6 @@ namespace getProcessProperties
             {
                 try
                 {
-                    var foo = p.Threads;
                     int pid = p.Id;
                     // MainModule throws for processes whose modules cannot be read, so those
                     // processes are skipped by the catch below.
