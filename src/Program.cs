@@ -46,10 +46,10 @@ namespace getProcessProperties
                     int pid = p.Id;
                     // MainModule throws for processes whose modules cannot be read, so those
                     // processes are skipped by the catch below.
-                    String ProcessName = p.MainModule.FileName;
-                    String description = getFileDescription(ProcessName);
+                    String filepath = p.MainModule.FileName;
+                    String description = getFileDescription(filepath);
 
-                    Console.WriteLine("{0},\"{1}\",\"{2}\"", pid, description.Replace("\"", "\"\""), ProcessName.Replace("\"", "\"\""));
+                    Console.WriteLine("{0},\"{1}\",\"{2}\"", pid, description.Replace("\"", "\"\""), filepath.Replace("\"", "\"\""));
                 }
                 catch (Exception e)
                 {
